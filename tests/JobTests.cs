@@ -1,10 +1,10 @@
 using System;
-using Object = UnityEngine.Object;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class JobTests : SceneTest
 {
