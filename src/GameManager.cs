@@ -350,8 +350,8 @@ public class GameManager : MonoBehaviour
         return Convert.ToBase64String(加密结果, 0, 加密结果.Length);
     }
     /// <summary>
-    /// A file that is not valid Base64 or was made with another key throws here, and the load in
-    /// Awake stops there.
+    /// A file that is not valid Base64 or was made with another key throws here; the load that
+    /// called it then starts its list over as if there were no file.
     /// </summary>
     private string 解密(string 解密内容)
     {
@@ -367,22 +367,30 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each load appends to its list, so running it twice doubles the rows. With no file, one
-    /// default row is made: 500 funds, 9 玉币, time 0.
+    /// Each load appends to its list, so running it twice doubles the rows. With no file, or one
+    /// that cannot be read (cut off while saving, say), one default row is made: 500 funds, 9 玉币,
+    /// time 0.
     /// </summary>
     private void 基础数据读取()
     {
         string 文件路径 = Application.persistentDataPath + "/基础数据.txt";
         if (File.Exists(文件路径))
         {
-            string 文件内容 = File.ReadAllText(文件路径);
-            JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
-
-            for (int i = 0; i < jsonData.Count; i++)
+            try
             {
-                string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
-                Data基础信息 dataId = JsonMapper.ToObject<Data基础信息>(转码后的字符串);
-                list基础信息.Add(dataId);
+                string 文件内容 = File.ReadAllText(文件路径);
+                JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
+
+                for (int i = 0; i < jsonData.Count; i++)
+                {
+                    string 转码后的字符串 = jsonData[i].ToJson();
+                    Data基础信息 dataId = JsonMapper.ToObject<Data基础信息>(转码后的字符串);
+                    list基础信息.Add(dataId);
+                }
+            }
+            catch (Exception)
+            {
+                list基础信息.Add(new Data基础信息("待取名", 500, 9, 0, 0));
             }
         }
         else
@@ -392,7 +400,7 @@ public class GameManager : MonoBehaviour
     }
     private void 基础数据存储()
     {
-        string 待存储内容 = Regex.Unescape(JsonMapper.ToJson(list基础信息));
+        string 待存储内容 = JsonMapper.ToJson(list基础信息);
         string 加密后内容 = 加密(待存储内容);
         FileInfo fileInfo = new FileInfo(Application.persistentDataPath + "/基础数据.txt");
         // CreateText overwrites the file from the start, so a save replaces the old one
@@ -407,16 +415,23 @@ public class GameManager : MonoBehaviour
         string 文件路径 = Application.persistentDataPath + "/个人数据.txt";
         if (File.Exists(文件路径))
         {
-            string 文件内容 = File.ReadAllText(文件路径);
-
-            JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
-
-            for (int i = 0; i < jsonData.Count; i++)
+            try
             {
-                string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
+                string 文件内容 = File.ReadAllText(文件路径);
 
-                Data个人 dataId = JsonMapper.ToObject<Data个人>(转码后的字符串);
-                list个人.Add(dataId);
+                JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
+
+                for (int i = 0; i < jsonData.Count; i++)
+                {
+                    string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
+
+                    Data个人 dataId = JsonMapper.ToObject<Data个人>(转码后的字符串);
+                    list个人.Add(dataId);
+                }
+            }
+            catch (Exception)
+            {
+                Init个人();
             }
         }
         else
@@ -439,14 +454,21 @@ public class GameManager : MonoBehaviour
         string 文件路径 = Application.persistentDataPath + "/游戏数据.txt";
         if (File.Exists(文件路径))
         {
-            string 文件内容 = File.ReadAllText(文件路径);
-            JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
-
-            for (int i = 0; i < jsonData.Count; i++)
+            try
             {
-                string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
-                Data游戏 dataId = JsonMapper.ToObject<Data游戏>(转码后的字符串);
-                list游戏.Add(dataId);
+                string 文件内容 = File.ReadAllText(文件路径);
+                JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
+
+                for (int i = 0; i < jsonData.Count; i++)
+                {
+                    string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
+                    Data游戏 dataId = JsonMapper.ToObject<Data游戏>(转码后的字符串);
+                    list游戏.Add(dataId);
+                }
+            }
+            catch (Exception)
+            {
+                list游戏.Add(new Data游戏(20, 1, 0, 0, 0));
             }
         }
         else
@@ -468,14 +490,21 @@ public class GameManager : MonoBehaviour
         string 文件路径 = Application.persistentDataPath + "/奖杯数据.txt";
         if (File.Exists(文件路径))
         {
-            string 文件内容 = File.ReadAllText(文件路径);
-            JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
-
-            for (int i = 0; i < jsonData.Count; i++)
+            try
             {
-                string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
-                Data奖杯 dataId = JsonMapper.ToObject<Data奖杯>(转码后的字符串);
-                list奖杯.Add(dataId);
+                string 文件内容 = File.ReadAllText(文件路径);
+                JsonData jsonData = JsonMapper.ToObject(解密(文件内容));
+
+                for (int i = 0; i < jsonData.Count; i++)
+                {
+                    string 转码后的字符串 = Regex.Unescape(jsonData[i].ToJson());
+                    Data奖杯 dataId = JsonMapper.ToObject<Data奖杯>(转码后的字符串);
+                    list奖杯.Add(dataId);
+                }
+            }
+            catch (Exception)
+            {
+                Init奖杯();
             }
         }
         else
