@@ -45,11 +45,9 @@ public class 广告Manager : MonoBehaviour
         // 策略为：如果跨越了一天，这会这一天的广告次数归0
         if (PlayerPrefs.HasKey("day"))
         {
-            // Only the day of the month is stored, so two dates with the same day number (for
-            // example the 5th of two different months) count as the same day and the count is not
-            // reset.
+            // The day is stored as days since 1 January of year 1, so each date has its own number.
             int tempDay = PlayerPrefs.GetInt("day");
-            int tempDayNow = DateTime.Now.Day;
+            int tempDayNow = (DateTime.Today - DateTime.MinValue).Days;
             int tempAgainCount = PlayerPrefs.GetInt("广告次数");
             if (tempDay == tempDayNow)
             {
@@ -73,7 +71,7 @@ public class 广告Manager : MonoBehaviour
         }
         else
         {
-            int tempDayNow = DateTime.Now.Day;
+            int tempDayNow = (DateTime.Today - DateTime.MinValue).Days;
             PlayerPrefs.SetInt("day", tempDayNow);
             PlayerPrefs.Save();
         }
@@ -177,10 +175,11 @@ public class 广告Manager : MonoBehaviour
         }
 
         /// <summary>
-        /// Clearing the reference after close means the next upgrade needs a fresh load.
+        /// The closed ad is released, so the next upgrade needs a fresh load.
         /// </summary>
         public void OnAdClose()
         {
+            example.rewardAd.Dispose();
             example.rewardAd = null;
         }
 
@@ -248,16 +247,13 @@ public class 广告Manager : MonoBehaviour
 
     #region 功能区
     /// <summary>
-    /// Grants a level and 13140 玉币 without incrementing 广告限制次数, so this path never moves the daily
-    /// count toward the limit; it only re-saves the current value.
+    /// Plays the loaded video; when it ends or is skipped, 奖励内容 grants the reward and counts it
+    /// toward the daily limit.
     /// </summary>
     public void ShowRewardAd()
     {
-        // 发放奖励
-        GameManager.instance.list个人[当前索引].级别++;
-        GameManager.instance.list基础信息[0].玉币 += 13140;
-        当前Text.text = GameManager.instance.list个人[当前索引].级别 + "";
-        GameManager.instance.text玉币.text = GameManager.instance.list基础信息[0].玉币 + "";
+        // 播放广告
+        rewardAd?.ShowRewardVideoAd();
 
         if (广告限制次数 > 10)
         {

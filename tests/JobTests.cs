@@ -28,7 +28,7 @@ public class JobTests : SceneTest
     [Fact]
     public void SaveIsEncryptedAndContinued()
     {
-        Do("type input游戏名 星辰物语");
+        Do("type input游戏名 星辰\"物语\\");
         Frames(1);
         Do("click button开始游戏");
         Manager.list个人[2].级别 = 33;
@@ -44,7 +44,7 @@ public class JobTests : SceneTest
             Assert.DoesNotContain("{", File.ReadAllText(Path.Combine(folder, file + ".txt")));
         Load();
 
-        Assert.Equal("星辰物语", Find<InputField>("input游戏名").text);
+        Assert.Equal("星辰\"物语\\", Find<InputField>("input游戏名").text);
         Assert.False(Find<InputField>("input游戏名").interactable);
         Assert.Equal("继续游戏", Text("text开始游戏"));
         Assert.Equal(fundsLessIncome, Basic.总资金 - Stats.广告收入);
@@ -56,6 +56,15 @@ public class JobTests : SceneTest
         Assert.Equal("多谢支持", Trophy(8, "奖杯"));
         Assert.Equal((hour + 1) + "时", Text("textHour"));
         Assert.Equal(day + "天", Text("textDay"));
+
+        Application.Quit();
+        foreach (var file in Directory.GetFiles(folder, "*数据.txt"))
+            File.WriteAllText(file, File.ReadAllText(file).Substring(0, 50));
+        Load();
+        Assert.Equal("待取名", Text("text游戏名"));
+        Assert.Equal(20, Manager.list个人[0].级别);
+        Assert.Equal("20", Text("text游戏评分"));
+        Assert.Equal(9, Manager.list奖杯.Count(t => !t.是否达成));
     }
 
     [Fact]
@@ -235,7 +244,15 @@ public class JobTests : SceneTest
         Assert.False(Active("go视频升级"));
         Assert.Equal(21, Manager.list个人[0].级别);
         Assert.Equal("21", Text("text策划能力"));
-        Assert.Equal(13149, Basic.玉币);
+        Assert.Equal(29, Basic.玉币);
+        Assert.Equal(1, PlayerPrefs.GetInt("广告次数"));
+        for (int i = 0; i < 10; i++)
+        {
+            Do("click button视频升级");
+            Do("click button视频升级确认");
+        }
+        Assert.Equal(31, Manager.list个人[0].级别);
+        Assert.False(Active("button视频升级"));
 
         PlayerPrefs.SetInt("广告次数", 11);
         PlayerPrefs.Save();
@@ -247,6 +264,6 @@ public class JobTests : SceneTest
         Load();
         Assert.True(Find<Button>("button视频升级").gameObject.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("广告次数"));
-        Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("day"));
+        Assert.Equal((DateTime.Today - DateTime.MinValue).Days, PlayerPrefs.GetInt("day"));
     }
 }

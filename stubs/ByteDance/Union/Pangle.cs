@@ -1,4 +1,5 @@
-// A plain stand-in for the Pangle ad SDK: no ad service is reached; a rewarded video loads at once.
+// A plain stand-in for the Pangle ad SDK: no ad service is reached; a rewarded video loads and plays
+// at once.
 using System;
 
 namespace ByteDance.Union
@@ -89,6 +90,17 @@ namespace ByteDance.Union
         public void SetDownloadListener(IAppDownloadListener listener)
         {
             DownloadListener = listener;
+        }
+
+        /// <summary>
+        /// Plays the video at once: it is shown, watched to the end and closed.
+        /// </summary>
+        public void ShowRewardVideoAd()
+        {
+            var listener = InteractionListener;
+            listener.OnAdShow();
+            listener.OnVideoComplete();
+            listener.OnAdClose();
         }
 
         public void Dispose()
