@@ -84,10 +84,8 @@ public class 游戏Panel : MonoBehaviour
         // Drops the last character of the day label (the unit suffix), so the remainder must parse
         // as an int in the checks below.
         string tempDay = GameManager.instance.textDay.text.Substring(0, GameManager.instance.textDay.text.Length - 1);
-        // Despite the method name, these first two trophies (indexes 0 and 1) test the download
-        // count, at 500 and 1000.
-        奖杯资格检测_浏览量(0, 500, tempDay);
-        奖杯资格检测_浏览量(1, 1000, tempDay);
+        奖杯资格检测_下载量(0, 500, tempDay);
+        奖杯资格检测_下载量(1, 1000, tempDay);
 
         // Staff members 0–5 map to trophies 2–7, with thresholds rising by 2 from level 80 to 90.
         奖杯资格检测_能力(0, 80, 2, tempDay);
@@ -98,7 +96,7 @@ public class 游戏Panel : MonoBehaviour
         奖杯资格检测_能力(5, 90, 7, tempDay);
     }
 
-    private void 奖杯资格检测_浏览量(int index, int 下载量, string tempDay)
+    private void 奖杯资格检测_下载量(int index, int 下载量, string tempDay)
     {
         // The 是否达成 check makes each trophy fire its sound and update only once.
         if (GameManager.instance.list游戏[0].下载量 >= 下载量 && GameManager.instance.list奖杯[index].是否达成 == false)
