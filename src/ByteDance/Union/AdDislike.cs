@@ -22,8 +22,7 @@ namespace ByteDance.Union
         public void SetDislikeInteractionCallback(IDislikeInteractionListener listener)
         {
             // The listener is wrapped so the Java side can call back into the C# listener.
-            var builder = new DislikeInteractionCallback(listener);
-            ad.Call("setDislikeInteractionCallback", builder);
+            ad.Call("setDislikeInteractionCallback", new DislikeInteractionCallback(listener));
         }
     }
 }
